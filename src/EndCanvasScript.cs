@@ -56,6 +56,7 @@ public class EndCanvasScript : MonoBehaviour
                 
                 //Устанавливаем данные об игроке
                 playerEnds[i].playerNameText.text = singletonPlayer.playerName;
+                playerEnds[i].figureImage.sprite = singletonPlayer.sprite;
                 playerEnds[i].pairsCountText.text = singletonPlayer.cardsCount.ToString();
 
                 // The active flag lets the layout below skip hidden panels.
