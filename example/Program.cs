@@ -26,7 +26,7 @@ public static class Program
             }
             if (!Command(words))
             {
-                Console.WriteLine("No such command here: " + line);
+                Console.WriteLine("Not a command of this scene, or a bad number: " + line);
                 continue;
             }
             Run();
@@ -110,14 +110,15 @@ public static class Program
             Engine.Frame();
         } while (Engine.loading && !quit);
         Print();
-        if (Engine.busy && !quit)
+        if (!Engine.busy)
         {
-            while (Engine.busy && !quit)
-            {
-                Engine.Frame();
-            }
-            Print();
+            return;
         }
+        while (Engine.busy && !quit)
+        {
+            Engine.Frame();
+        }
+        Print();
     }
 
     // Stands in for the renderer: reads what the components show
