@@ -29,6 +29,6 @@ public class BackroundChangerScript : CardScript
         base.ShowCard();
 
         //Меняем задний фон
-        BackroundScript.instance.ChangeBarckroundSprite(newBackround);
+        BackroundScript.instance.ChangeBackgroundSprite(newBackround);
     }
 }

@@ -26,7 +26,7 @@ public class BackroundScript : MonoBehaviour
     /// Меняет фоновую картинку на карточки
     /// </summary>
     /// <param name="sprite">Картинка</param>
-    public void ChangeBarckroundSprite(Sprite sprite)
+    public void ChangeBackgroundSprite(Sprite sprite)
     {
         backroundImage.sprite = sprite;
     }

@@ -28,6 +28,6 @@ public class SoundChangerScript : CardScript
         base.ShowCard();
 
         //Переключаем трек
-        SoundManager.instance.ChangAudioClip(clipIndex);
+        SoundManager.instance.ChangeAudioClip(clipIndex);
     }
 }

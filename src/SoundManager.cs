@@ -23,7 +23,7 @@ public class SoundManager : MonoBehaviour
     /// Ставит трек по его номеру; номер должен быть в пределах списка
     /// </summary>
     /// <param name="clipIndex">Номер трека</param>
-    public void ChangAudioClip(int clipIndex)
+    public void ChangeAudioClip(int clipIndex)
     {
         audioSource.clip = audioClips[clipIndex];
         audioSource.Play();
