@@ -266,11 +266,11 @@ public class CardManager : MonoBehaviour
     /// </summary>
     /// <param name="card">Перемещаемая карта</param>
     /// <param name="position">Позиция перемещения</param>
-    /// <param name="sortingLayer">Слой сортировки</param>
-    public void MoveCardToPlayer(CardScript card, Vector2 position, int sortingLayer)
+    /// <param name="sortingOrder">Слой сортировки</param>
+    public void MoveCardToPlayer(CardScript card, Vector2 position, int sortingOrder)
     {
         //Устанавливаем порядок сортирокви
-        card.SetSpriteSortingOrder(sortingLayer);
+        card.SetSpriteSortingOrder(sortingOrder);
         //Отметим, что карты не на игровом поле
         card.onTable = false;
 
